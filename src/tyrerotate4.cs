@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// lvlStart only switches this script on and off; its own work is not part of this code.
+public class tyrerotate4 : MonoBehaviour {
+}
