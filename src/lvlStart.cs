@@ -466,13 +466,13 @@ public class lvlStart : MonoBehaviour {
 
 
 		yield return new WaitForSeconds (0.1f);
-		GameObject girldead = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
-		GameObject girldead2 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
-		GameObject girldead3 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
+		GameObject gunp1 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
+		GameObject gunp2 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
+		GameObject gunp3 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
 
-		Destroy (girldead, 0.5f);
-		Destroy (girldead2, 0.5f);
-		Destroy (girldead3, 0.5f);
+		Destroy (gunp1, 0.5f);
+		Destroy (gunp2, 0.5f);
+		Destroy (gunp3, 0.5f);
 
 		yield return new WaitForSeconds (0.5f);
 		enemy4.GetComponent<Animation> ().CrossFade ("death");
@@ -483,13 +483,13 @@ public class lvlStart : MonoBehaviour {
 		yield return new WaitForSeconds (0.5f);
 		enemy1.transform.LookAt (citizen.transform.position);
 		enemy4.transform.LookAt (citizen.transform.position);
-		GameObject girldead4 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
-		GameObject girldead5 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
-		GameObject girldead6 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
+		GameObject gunp4 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
+		GameObject gunp5 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
+		GameObject gunp6 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
 
-		Destroy (girldead4, 0.5f);
-		Destroy (girldead5, 0.5f);
-		Destroy (girldead6, 0.5f);
+		Destroy (gunp4, 0.5f);
+		Destroy (gunp5, 0.5f);
+		Destroy (gunp6, 0.5f);
 
 
 		yield return new WaitForSeconds (1f);
@@ -499,13 +499,13 @@ public class lvlStart : MonoBehaviour {
 		enemy1.transform.LookAt (gunman.transform.position);
 		enemy2.transform.LookAt (gunman.transform.position);
 		enemy3.transform.LookAt (gunman.transform.position);
-		GameObject girldead7 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
-		GameObject girldead8 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
-		GameObject girldead9 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
+		GameObject gunp7 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
+		GameObject gunp8 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
+		GameObject gunp9 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
 
-		Destroy (girldead7, 0.5f);
-		Destroy (girldead8, 0.5f);
-		Destroy (girldead9, 0.5f);
+		Destroy (gunp7, 0.5f);
+		Destroy (gunp8, 0.5f);
+		Destroy (gunp9, 0.5f);
 
 		yield return new WaitForSeconds (1f);
 		gunman.GetComponent<Animator> ().Play ("death");
@@ -579,29 +579,29 @@ public class lvlStart : MonoBehaviour {
 		citizen.GetComponent<AudioSource> ().enabled = true;
 
 		yield return new WaitForSeconds (0.2f);
-		GameObject girldead = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
-		GameObject girldead2 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
-		GameObject girldead3 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
+		GameObject gunp1 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
+		GameObject gunp2 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
+		GameObject gunp3 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
 
-		Destroy (girldead, 0.5f);
-		Destroy (girldead2, 0.5f);
-		Destroy (girldead3, 0.5f);
+		Destroy (gunp1, 0.5f);
+		Destroy (gunp2, 0.5f);
+		Destroy (gunp3, 0.5f);
 		yield return new WaitForSeconds (0.7f);
-		GameObject girldead4 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
-		GameObject girldead5 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
-		GameObject girldead6 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
+		GameObject gunp4 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
+		GameObject gunp5 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
+		GameObject gunp6 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
 
-		Destroy (girldead4, 0.5f);
-		Destroy (girldead5, 0.5f);
-		Destroy (girldead6, 0.5f);
+		Destroy (gunp4, 0.5f);
+		Destroy (gunp5, 0.5f);
+		Destroy (gunp6, 0.5f);
 		yield return new WaitForSeconds (0.7f);
-		GameObject girldead7 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
-		GameObject girldead8 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
-		GameObject girldead9 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
+		GameObject gunp7 = Instantiate (gunparticles, gunParticlesPos.transform.position,  gunParticlesPos.transform.rotation) as GameObject;
+		GameObject gunp8 = Instantiate (gunparticles, gunParticlesPos2.transform.position,  gunParticlesPos2.transform.rotation) as GameObject;
+		GameObject gunp9 = Instantiate (gunparticles, gunParticlesPos3.transform.position,  gunParticlesPos3.transform.rotation) as GameObject;
 
-		Destroy (girldead7, 0.5f);
-		Destroy (girldead8, 0.5f);
-		Destroy (girldead9, 0.5f);
+		Destroy (gunp7, 0.5f);
+		Destroy (gunp8, 0.5f);
+		Destroy (gunp9, 0.5f);
 		yield return new WaitForSeconds (0.5f);
 		enemy3.GetComponent<AudioSource> ().enabled = false;
 		enemy4.GetComponent<AudioSource> ().enabled = false;
