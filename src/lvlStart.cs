@@ -395,7 +395,7 @@ public class lvlStart : MonoBehaviour {
 		Destroy(enemy1.GetComponent<Rigidbody>());
 		enemy1.transform.GetChild (0).GetComponent<tyrerotate2> ().enabled = false;
 		enemy1.transform.GetChild (4).GetComponent<tyrerotate> ().enabled = false;
-		GameObject heliblast = Instantiate (blastparticles, enemy1.transform.position,  enemy1.transform.rotation) as GameObject;
+		Instantiate (blastparticles, enemy1.transform.position,  enemy1.transform.rotation);
 		enemy1.GetComponent<AudioSource> ().enabled = false;
 		yield return new WaitForSeconds(2f);
 		mainCamera2.SendMessageUpwards ("SetTar2");
