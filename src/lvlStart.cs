@@ -259,7 +259,6 @@ public class lvlStart : MonoBehaviour {
 		enemy2.GetComponent<AudioSource> ().PlayOneShot (hitsound);
 		enemy2.GetComponent<Animator> ().SetBool ("isPunch", false);
 		enemy2.GetComponent<Animator> ().SetBool ("isDead", true);
-		enemy2.GetComponent<Animator> ().SetBool ("isPunch", false);
 		enemy1.GetComponent<Animator> ().SetBool ("isAttack1", false);
 		enemy1.GetComponent<Animator> ().SetBool ("isidle", true);
 		yield return new WaitForSeconds (2.5f);
@@ -714,8 +713,6 @@ public class lvlStart : MonoBehaviour {
 		}
 		if (Application.loadedLevel == 9) {
 			enemyFake.transform.GetChild (3).gameObject.SetActive (false);
-			enemyFake.transform.GetChild (4).gameObject.SetActive (false);
-			// Child 4 is deactivated twice; the second call has no effect.
 			enemyFake.transform.GetChild (4).gameObject.SetActive (false);
 			enemyFake.transform.GetChild (5).gameObject.SetActive (false);
 			enemyFake.transform.GetChild (7).gameObject.SetActive (false);
